@@ -1,0 +1,41 @@
+namespace HtmlToCss
+{
+    internal class LearningExample
+    {
+        public int NumAttributes { get; }
+
+        public string InputText { get; }
+
+        public string OutputText { get; set; }
+
+        public int Index { get; }
+
+        public LearningExample(string inputText, string outputText, int index)
+        {
+            // The count is computed once from the input text; the output text can be reassigned
+            // but the input cannot.
+            this.NumAttributes = this.CountAttributes(inputText);
+            this.InputText = inputText;
+            this.OutputText = outputText;
+            this.Index = index;
+        }
+
+        private int CountAttributes(string str)
+        {
+            var numAttributes = 0;
+            // Starting at 0 and searching from index + 1 means an "=" at position 0 is never
+            // counted; each other "=" counts as one attribute.
+            var index = 0;
+            while (index != -1)
+            {
+                index = str.IndexOf('=', index + 1);
+                if (index != -1)
+                {
+                    numAttributes++;
+                }
+            }
+
+            return numAttributes;
+        }
+    }
+}
