@@ -48,8 +48,8 @@ namespace HtmlToCss
 
         private void CssOutputBox_TextChanged(object sender, EventArgs e)
         {
-            // Text appended by LearnProgram is not treated as new user examples; it would
-            // otherwise raise the output count and learn again.
+            // Text appended by LearnProgram is counted by LearnProgram itself; here it would raise
+            // the output count and learn again.
             if (this.isRunningProgram)
             {
                 return;
@@ -334,17 +334,24 @@ namespace HtmlToCss
             this.ProgramLabel.Text = "Program cost: " + Math.Round(cost, 2) + costChangeString;
             this.prevCost = cost;
 
-            // Results are appended below the existing text, not replacing it, so a later run can
-            // append the same rules again.
+            // Results are appended below the existing text, in the order of their tags, since CSS
+            // blocks pair with HTML examples by position.
             for (var i = maxLearningExampleIndex; i < this.inputExamples.Count; i++)
             {
                 var cssOutputString = learningExamples[i].OutputText;
 
-                if (!string.IsNullOrEmpty(cssOutputString))
+                // A tag without a result ends the appended rules, so no later rule takes its position.
+                if (string.IsNullOrEmpty(cssOutputString))
                 {
-                    this.CssOutputBox.AppendText("\r\n" + cssOutputString);
+                    break;
                 }
+
+                this.CssOutputBox.AppendText("\r\n" + cssOutputString);
             }
+
+            // The appended rules now pair with their tags, so a later run does not append them again.
+            this.outputExamples = this.BuildExamplesArrayList(this.CssOutputBox, ExampleType.CSS);
+            this.prevOutputExamplesCount = this.outputExamples.Count;
 
             this.isRunningProgram = false;
         }

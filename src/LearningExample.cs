@@ -23,10 +23,10 @@ namespace HtmlToCss
         private int CountAttributes(string str)
         {
             var numAttributes = 0;
-            // Starting at 0 and searching from index + 1 means an "=" at position 0 is never
-            // counted; each other "=" counts as one attribute.
-            var index = 0;
-            while (index != -1)
+            // Starts at -1 so the first search begins at index 0, also for an empty text; each "="
+            // counts as one attribute.
+            var index = -1;
+            do
             {
                 index = str.IndexOf('=', index + 1);
                 if (index != -1)
@@ -34,6 +34,7 @@ namespace HtmlToCss
                     numAttributes++;
                 }
             }
+            while (index != -1);
 
             return numAttributes;
         }

@@ -41,14 +41,28 @@ namespace HtmlToCss.Tests
 
             Assert.EndsWith("(+/-0)", this.Label.Text);
             Assert.Equal(Color.Green, this.Label.ForeColor);
+
+            // Rules appended before count as examples and are not appended twice.
+            Assert.Equal("#x{color:y;}\r\n#u{color:v;}\r\n#s{color:t;}", this.Css);
         }
 
         [Fact]
         public void TagsAreFilledOnlyFromExamplesWithTheirAttributeCount()
         {
-            this.Type("<div id=\"a\" class=\"x\">\r\n<span title=\"t\">\r\n<div id=\"b\" class=\"y\">", "#a{w:x;}");
+            this.Type("<div id=\"a\" class=\"x\">\r\n<div id=\"b\" class=\"y\">\r\n<span title=\"t\">", "#a{w:x;}");
 
             Assert.Equal("#a{w:x;}\r\n#b{w:y;}", this.Css);
+        }
+
+        [Fact]
+        public void ATagWithoutARuleEndsTheAppendedRulesUntilItsRuleIsTyped()
+        {
+            this.Type("<div id=\"a\" class=\"x\">\r\n<span title=\"t\">\r\n<div id=\"b\" class=\"y\">", "#a{w:x;}");
+            Assert.Equal("#a{w:x;}", this.Css);
+
+            // The span's rule takes its position, so the div after it pairs with no wrong rule.
+            this.gui.Controls["CssOutputBox"].Text += "\r\n.t{title:t;}";
+            Assert.Equal("#a{w:x;}\r\n.t{title:t;}\r\n#b{w:y;}", this.Css);
         }
 
         [Fact]
