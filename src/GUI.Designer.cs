@@ -54,7 +54,7 @@ namespace HtmlToCss
 
             // this.label1
             this.label1.AutoSize = true;
-            this.label1.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.label1.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.label1.Location = new Point(7, 34);
             this.label1.Name = "label1";
             this.label1.Size = new Size(132, 25);
@@ -63,7 +63,7 @@ namespace HtmlToCss
 
             // this.label2
             this.label2.AutoSize = true;
-            this.label2.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.label2.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.label2.Location = new Point(633, 34);
             this.label2.Name = "label2";
             this.label2.Size = new Size(136, 25);
@@ -71,7 +71,7 @@ namespace HtmlToCss
             this.label2.Text = "CSS Output:";
 
             // this.ProgramLabel
-            this.ProgramLabel.Font = new Font("Microsoft Sans Serif", 10.2F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.ProgramLabel.Font = new Font("Microsoft Sans Serif", 10.2F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.ProgramLabel.Location = new Point(12, 9);
             this.ProgramLabel.Name = "ProgramLabel";
             this.ProgramLabel.Size = new Size(1244, 23);
