@@ -93,7 +93,7 @@ namespace HtmlToCss
 
             // Starts at -1 so the first search begins at index 0; it always holds the closing
             // bracket of the last block read.
-            int nextToIndex = -1;
+            int closeIndex = -1;
 
             // Iterate through the index of every bracket that starts a new section, and
             // add the text up to the following closing bracket to the list of examples
@@ -104,14 +104,14 @@ namespace HtmlToCss
                     int openIndex = -1;
                     if (mode == ExampleType.HTML)
                     {
-                        openIndex = text.IndexOf(firstChar, nextToIndex + 1);
+                        openIndex = text.IndexOf(firstChar, closeIndex + 1);
                     }
                     else
                     {
                         // CSS blocks are taken back to back: each block starts right after the
                         // previous closing brace, so any selector text before the brace is part of
                         // it.
-                        openIndex = nextToIndex + 1;
+                        openIndex = closeIndex + 1;
                     }
 
                     if (openIndex == -1)
@@ -121,8 +121,8 @@ namespace HtmlToCss
 
                     // The search starts one past the opening bracket, so for HTML it never matches
                     // the same character as the opener.
-                    nextToIndex = text.IndexOf(secondChar, openIndex + 1);
-                    if (nextToIndex == -1)
+                    closeIndex = text.IndexOf(secondChar, openIndex + 1);
+                    if (closeIndex == -1)
                     {
                         break;
                     }
@@ -138,7 +138,7 @@ namespace HtmlToCss
 
                     // For HTML the span drops the leading "<" but keeps the closing ">", e.g. "<a
                     // href=x>" gives "a href=x>".
-                    var inputString = text.Substring(adjOpenIndex, nextToIndex - adjOpenIndex + 1);
+                    var inputString = text.Substring(adjOpenIndex, closeIndex - adjOpenIndex + 1);
 
                     // Ignore HTML content blocks based on index of < inside the tag
                     if (mode == ExampleType.HTML && inputString.IndexOf('<') != -1)
@@ -161,7 +161,7 @@ namespace HtmlToCss
                     break;
                 }
             }
-            while (nextToIndex < textLength - 1);
+            while (closeIndex < textLength - 1);
 
             return examples;
         }
