@@ -75,8 +75,6 @@ namespace HtmlToCss
 
             var text = inputTextBox.Text;
 
-            var textLength = text.Length;
-
             char firstChar, secondChar;
 
             // Determine the characters to search for in a given example of either HTML or CSS
@@ -161,7 +159,7 @@ namespace HtmlToCss
                     break;
                 }
             }
-            while (closeIndex < textLength - 1);
+            while (closeIndex < text.Length - 1);
 
             return examples;
         }
